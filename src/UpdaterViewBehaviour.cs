@@ -52,10 +52,8 @@ namespace IxlaTra.UI
 
         private void Update()
         {
-            ProgressBar.value = (float)Singleton<UpdateManager>.Instance.CurrentProgress;
-            // Range is set after value each frame; a value above the old max is clamped by the
-            // slider until a later frame corrects it.
             ProgressBar.maxValue = (float)Singleton<UpdateManager>.Instance.MaxProgress;
+            ProgressBar.value = (float)Singleton<UpdateManager>.Instance.CurrentProgress;
 
             var updateState = Singleton<UpdateManager>.Instance.UpdateState;
             // Dialogs are only switched when the state changes, so a dialog the user toggles is
@@ -66,12 +64,12 @@ namespace IxlaTra.UI
             }
             lastUpdateState = updateState;
 
-            // NoInternetDialog and AlreadyUpToDateDialog are not hidden here, so once shown they
-            // stay active across later state changes.
             UpdateProgressDialog.SetActive(false);
             UpdateConfirmationDialog.SetActive(false);
             UpdateCompletedDialog.SetActive(false);
             UpdateFailedDialog.SetActive(false);
+            NoInternetDialog.SetActive(false);
+            AlreadyUpToDateDialog.SetActive(false);
 
             switch (updateState)
             {

@@ -1,0 +1,8 @@
+using IxlaTra.Common;
+
+namespace IxlaTra.Exhibition
+{
+    public class ExhibitionManager : Singleton<ExhibitionManager>
+    {
+    }
+}

@@ -1,0 +1,6 @@
+namespace IxlaTra.Common
+{
+    public class InputManager : Singleton<InputManager>
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using IxlaTra.Common;
+
+namespace IxlaTra.PointOfInterest
+{
+    public class PoiDataManager : Singleton<PoiDataManager>
+    {
+    }
+}
