@@ -40,7 +40,7 @@ namespace IxlaTra.UI
             if (File.Exists(PathHelper.SettingsFilePath))
             {
                 var settingsString = File.ReadAllText(PathHelper.SettingsFilePath);
-                this.Settings = JsonConvert.DeserializeObject<AppSettings>(settingsString);
+                this.Settings = JsonConvert.DeserializeObject<AppSettings>(settingsString) ?? new AppSettings();
                 this.IsInitialized = true;
                 // Each preference found is applied on its own, even when the others are missing.
                 if (this.Settings.Language != null)

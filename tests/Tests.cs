@@ -65,7 +65,7 @@ public class Tests
         Assert.Equal(1, UIColorSchemeManager.Instance.ColorschemeID);
         Assert.Equal(new[] { "mainScene", "UpdaterView", "ProgressBar" }, Screen().Where(name => !name.EndsWith("Dialog")));
 
-        foreach (var settings in new[] { null, "{\"Language\":\"de\",\"Fontsize\":2}" })
+        foreach (var settings in new[] { null, "", "{\"Language\":\"de\",\"Fontsize\":2}" })
         {
             Start(settings);
             Assert.False(Singleton<SettingsManager>.Instance.IsInitialized);
